@@ -1,0 +1,6 @@
+namespace Graphene
+{
+    public static class Global
+    {
+    }
+}
