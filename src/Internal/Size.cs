@@ -39,11 +39,11 @@ namespace Graphene.Internal
         /// </summary>
         [DllImport ("Graphene", EntryPoint = "graphene_size_equal")]
         [Version ("1.0")]
+        [return: MarshalAs (UnmanagedType.I1)]
         public static extern bool Equal (SizeHandle a, SizeHandle b);
 
         /// <summary>
-        /// Frees s without marking the handle closed. If s is an owned handle, it will free the
-        /// same memory again when it is released.
+        /// Frees s. The caller marks the handle invalid afterwards, so it is not freed again.
         /// </summary>
         [DllImport ("Graphene", EntryPoint = "graphene_size_free")]
         [Version ("1.0")]
@@ -329,5 +329,12 @@ namespace Graphene.Internal
             GLib.Functions.Free (handle);
             return true;
         }
+    }
+
+    [StructLayout (LayoutKind.Sequential)]
+    public struct SizeData
+    {
+        public float Width;
+        public float Height;
     }
 }
