@@ -13,6 +13,73 @@ namespace Graphene.Internal
 
     using static Graphene.Global;
 
+    public class Rect
+    {
+        [DllImport ("Graphene", EntryPoint = "graphene_rect_get_type")]
+        public static extern UIntPtr GetGType ();
+    }
+
+    public abstract class RectHandle : SafeHandle, IEquatable<RectHandle>
+    {
+        public sealed override bool IsInvalid {
+            get { return handle == IntPtr.Zero; }
+        }
+
+        protected RectHandle (bool ownsHandle) : base (IntPtr.Zero, ownsHandle)
+        {
+        }
+
+        public Graphene.Internal.RectOwnedHandle OwnedCopy ()
+        {
+            return new Graphene.Internal.RectOwnedHandle (GObject.Internal.Functions.BoxedCopy ((GObject.Type) Rect.GetGType (), handle));
+        }
+
+        public bool Equals (RectHandle other)
+        {
+            if (other == null)
+                return false;
+            if (this == other)
+                return true;
+            return handle.Equals (other.handle);
+        }
+
+        public override bool Equals (object obj)
+        {
+            if (this == obj)
+                return true;
+            var backing_object = obj as RectHandle;
+            return backing_object != null && Equals (backing_object);
+        }
+
+        public override int GetHashCode ()
+        {
+            return handle.GetHashCode ();
+        }
+    }
+
+    public class RectUnownedHandle : RectHandle
+    {
+        static RectUnownedHandle nullHandle = null;
+
+        public static RectUnownedHandle NullHandle {
+            get { return nullHandle ?? (nullHandle = new RectUnownedHandle ()); }
+        }
+
+        internal RectUnownedHandle () : base (false)
+        {
+        }
+
+        public RectUnownedHandle (IntPtr ptr) : base (false)
+        {
+            SetHandle (ptr);
+        }
+
+        protected override bool ReleaseHandle ()
+        {
+            throw new Exception ("UnownedHandle must not be freed");
+        }
+    }
+
     public class RectOwnedHandle : RectHandle
     {
         internal RectOwnedHandle () : base (true)
@@ -154,5 +221,12 @@ namespace Graphene.Internal
             GLib.Functions.Free (handle);
             return true;
         }
+    }
+
+    [StructLayout (LayoutKind.Sequential)]
+    public struct RectData
+    {
+        public PointData Origin;
+        public SizeData Size;
     }
 }

@@ -226,4 +226,13 @@ namespace Graphene.Internal
             return true;
         }
     }
+
+    [StructLayout (LayoutKind.Sequential)]
+    public struct Simd4FData
+    {
+        public float X;
+        public float Y;
+        public float Z;
+        public float W;
+    }
 }

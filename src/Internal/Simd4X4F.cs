@@ -226,4 +226,13 @@ namespace Graphene.Internal
             return true;
         }
     }
+
+    [StructLayout (LayoutKind.Sequential)]
+    public struct Simd4X4FData
+    {
+        public Simd4FData X;
+        public Simd4FData Y;
+        public Simd4FData Z;
+        public Simd4FData W;
+    }
 }
