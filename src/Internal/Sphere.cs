@@ -32,6 +32,7 @@ namespace Graphene.Internal
         /// </summary>
         [DllImport ("Graphene", EntryPoint = "graphene_sphere_contains_point")]
         [Version ("1.2")]
+        [return: MarshalAs (UnmanagedType.I1)]
         public static extern bool ContainsPoint (SphereHandle s, Point3DHandle point);
 
         [DllImport ("Graphene", EntryPoint = "graphene_sphere_distance")]
@@ -43,11 +44,11 @@ namespace Graphene.Internal
         /// </summary>
         [DllImport ("Graphene", EntryPoint = "graphene_sphere_equal")]
         [Version ("1.2")]
+        [return: MarshalAs (UnmanagedType.I1)]
         public static extern bool Equal (SphereHandle a, SphereHandle b);
 
         /// <summary>
-        /// Frees s directly without closing the handle. An owned handle passed here would free the
-        /// same memory a second time on release.
+        /// Frees s. The caller marks the handle invalid afterwards, so it is not freed again.
         /// </summary>
         [DllImport ("Graphene", EntryPoint = "graphene_sphere_free")]
         [Version ("1.2")]
@@ -97,6 +98,7 @@ namespace Graphene.Internal
 
         [DllImport ("Graphene", EntryPoint = "graphene_sphere_is_empty")]
         [Version ("1.2")]
+        [return: MarshalAs (UnmanagedType.I1)]
         public static extern bool IsEmpty (SphereHandle s);
 
         /// <summary>
@@ -316,5 +318,13 @@ namespace Graphene.Internal
             GLib.Functions.Free (handle);
             return true;
         }
+    }
+
+    // 16-byte aligned vectors pad the struct to libgraphene's size.
+    [StructLayout (LayoutKind.Sequential, Size = 32)]
+    public struct SphereData
+    {
+        public Vec3Data Center;
+        public float Radius;
     }
 }
