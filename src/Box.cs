@@ -175,6 +175,7 @@ namespace Graphene {
 		public void Free()
 		{
 			Internal.Box.Free(Handle);
+			Handle.SetHandleAsInvalid ();
 		}
 
 		/// <summary>Computes a sphere that encloses the given <c>GrapheneBox</c>.</summary>

@@ -52,6 +52,7 @@ namespace Graphene {
 		public void Free()
 		{
 			Internal.Euler.Free(Handle);
+			Handle.SetHandleAsInvalid ();
 		}
 
 		/// <summary>Retrieves the angle on the Z axis of the given #graphene_euler_t in radians.</summary>

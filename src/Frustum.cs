@@ -65,6 +65,7 @@ namespace Graphene {
 		public void Free()
 		{
 			Internal.Frustum.Free(Handle);
+			Handle.SetHandleAsInvalid ();
 		}
 
 		/// <summary>Initializes a <c>GrapheneFrustum</c> using the given planes.</summary>

@@ -69,6 +69,7 @@ namespace Graphene
         public void Free ( )
         {
             global::Graphene.Internal.Matrix.Free(Handle);
+            Handle.SetHandleAsInvalid ();
         }
         [VersionAttribute("1.0")]
         public void GetRow (uint index, out global::Graphene.Vec4 res)

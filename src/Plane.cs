@@ -53,6 +53,7 @@ namespace Graphene
         public void Free ( )
         {
             global::Graphene.Internal.Plane.Free(Handle);
+            Handle.SetHandleAsInvalid ();
         }
         [VersionAttribute("1.2")]
         public float GetConstant ( )

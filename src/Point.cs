@@ -82,6 +82,7 @@ namespace Graphene
         public void Free ( )
         {
             global::Graphene.Internal.Point.Free(Handle);
+            Handle.SetHandleAsInvalid ();
         }
         [VersionAttribute("1.0")]
         public global::Graphene.Point Init (float x, float y)

@@ -106,6 +106,7 @@ namespace Graphene
         public void Free ( )
         {
             global::Graphene.Internal.Point3D.Free(Handle);
+            Handle.SetHandleAsInvalid ();
         }
         [VersionAttribute("1.0")]
         public global::Graphene.Point3D Init (float x, float y, float z)

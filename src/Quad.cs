@@ -54,6 +54,7 @@ namespace Graphene
         public void Free ( )
         {
             global::Graphene.Internal.Quad.Free(Handle);
+            Handle.SetHandleAsInvalid ();
         }
         [VersionAttribute("1.0")]
         public global::Graphene.Point GetPoint (uint index)
