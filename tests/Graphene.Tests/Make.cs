@@ -45,6 +45,12 @@ namespace Graphene.Tests
             return (d.X, d.Y, d.Z, d.W);
         }
 
+        public static (float, float, float, float) Rect2D (Rect r)
+        {
+            var d = Read<RectData> (r.Handle);
+            return (d.Origin.X, d.Origin.Y, d.Size.Width, d.Size.Height);
+        }
+
         public static (float, float, float) Xyz (Point3D p) => (p.X, p.Y, p.Z);
     }
 }

@@ -19,12 +19,6 @@ namespace Graphene.Tests
 
         static void Moves (Matrix m, Point3D from, Point3D to) => Assert.True (Apply (m, from).Near (to, 1e-5f));
 
-        static (float, float, float, float) Rect2D (Rect r)
-        {
-            var d = Read<RectData> (r.Handle);
-            return (d.Origin.X, d.Origin.Y, d.Size.Width, d.Size.Height);
-        }
-
         [Fact]
         public void Building ()
         {

@@ -1,4 +1,3 @@
-using Graphene.Internal;
 using Xunit;
 using static Graphene.Tests.Make;
 
@@ -6,12 +5,6 @@ namespace Graphene.Tests
 {
     public class RectQuadTests
     {
-        static (float, float, float, float) Box2D (Rect r)
-        {
-            var d = Read<RectData> (r.Handle);
-            return (d.Origin.X, d.Origin.Y, d.Size.Width, d.Size.Height);
-        }
-
         [Fact]
         public void QuadFromPointsContainsBoundsAndPoints ()
         {
@@ -19,7 +12,7 @@ namespace Graphene.Tests
             Assert.True (q.Contains (P (1, 1)));
             Assert.False (q.Contains (P (5, 1)));
             q.Bounds (out var bounds);
-            Assert.Equal ((0f, 0f, 4f, 2f), Box2D (bounds));
+            Assert.Equal ((0f, 0f, 4f, 2f), Rect2D (bounds));
             Assert.True (q.GetPoint (2).Equal (P (4, 2)));
         }
 
@@ -38,11 +31,11 @@ namespace Graphene.Tests
         public void RectAllocAndZero ()
         {
             var zero = Functions.RectZero ();
-            Assert.Equal ((0f, 0f, 0f, 0f), Box2D (zero));
+            Assert.Equal ((0f, 0f, 0f, 0f), Rect2D (zero));
             var r = Functions.RectAlloc ();
             Assert.False (r.Handle.IsInvalid);
             new Quad ().InitFromRect (r).Bounds (out var bounds);
-            Assert.Equal (Box2D (r), Box2D (bounds));
+            Assert.Equal (Rect2D (r), Rect2D (bounds));
         }
     }
 }
