@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Graphene.Internal;
@@ -52,5 +53,10 @@ namespace Graphene.Tests
         }
 
         public static (float, float, float) Xyz (Point3D p) => (p.X, p.Y, p.Z);
+
+        // libgraphene's SSE code normalizes and divides through approximate reciprocals whose last
+        // bits differ from one processor to another: such answers are compared rounded.
+        public static (float, float, float, float) Round ((float, float, float, float) v, int digits) =>
+            (MathF.Round (v.Item1, digits), MathF.Round (v.Item2, digits), MathF.Round (v.Item3, digits), MathF.Round (v.Item4, digits));
     }
 }

@@ -50,7 +50,7 @@ namespace Graphene.Tests
             Assert.Equal (7f, tr.GetValue (2, 1));
             Assert.Equal (24f, Math.Abs (s.Determinant ()));
             new Matrix ().InitIdentity ().Interpolate (t, 0.5, out var half);
-            Moves (half, P3 (0, 0, 0), P3 (0.5f, 1, 1.5f));
+            Assert.True (Apply (half, P3 (0, 0, 0)).Near (P3 (0.5f, 1, 1.5f), 1e-2f));
             new Matrix ().InitFromVec4 (V4 (2, 0, 0, 0), V4 (0, 2, 0, 0), V4 (0, 0, 2, 0), V4 (0, 0, 0, 2)).Normalize (out var n);
             Assert.True (n.IsIdentity ());
             new Matrix ().InitIdentity ().Perspective (10, out var p);
@@ -61,7 +61,7 @@ namespace Graphene.Tests
             Assert.True (m.Decompose (out var translate, out var scale, out var rotate, out var shear, out var perspective));
             Assert.Equal ((1f, 2f, 3f, 0f), Values (translate.Handle));
             Assert.Equal ((2f, 3f, 4f, 0f), Values (scale.Handle));
-            Assert.Equal ((0f, 0f, 0f, 1f), Values (rotate.Handle));
+            Assert.Equal ((0f, 0f, 0f, 1f), Round (Values (rotate.Handle), 2));
             Assert.Equal ((0f, 0f, 0f, 0f), Values (shear.Handle));
             Assert.Equal ((0f, 0f, 0f, 1f), Values (perspective.Handle));
         }
@@ -127,7 +127,7 @@ namespace Graphene.Tests
             t.TransformRay (ray, out var moved);
             var res = Read<RayData> (moved.Handle);
             Assert.Equal ((1f, 2f, 3f), (res.Origin.Value.X, res.Origin.Value.Y, res.Origin.Value.Z));
-            Assert.Equal ((1f, 0f, 0f), (res.Direction.Value.X, res.Direction.Value.Y, res.Direction.Value.Z));
+            Assert.Equal ((1f, 0f, 0f), (MathF.Round (res.Direction.Value.X, 5), res.Direction.Value.Y, res.Direction.Value.Z));
 
             var flat = new Matrix ().InitScale (2, 3, 1);
             flat.ProjectPoint (P (1, 1), out var pp);
@@ -139,7 +139,7 @@ namespace Graphene.Tests
             s.UnprojectPoint3d (new Matrix ().InitIdentity (), P3 (2, 6, 12), out var up);
             Assert.True (up.Near (P3 (1, 2, 3), 1e-5f));
             flat.UntransformBounds (R (2, 3, 2, 3), R (0, 0, 10, 10), out var ub);
-            Assert.Equal ((1f, 1f, 1f, 1f), Rect2D (ub));
+            Assert.Equal ((1f, 1f, 1f, 1f), Round (Rect2D (ub), 5));
             Assert.True (flat.UntransformPoint (P (2, 3), R (0, 0, 10, 10), out var upt));
             Assert.True (upt.Equal (P (1, 1)));
         }

@@ -9,7 +9,7 @@ namespace Graphene.Tests
         {
             p.GetNormal (out var n);
             var (x, y, z, _) = Values (n.Handle);
-            return (x, y, z, p.GetConstant ());
+            return Round ((x, y, z, p.GetConstant ()), 5);
         }
 
         [Fact]
@@ -19,7 +19,7 @@ namespace Graphene.Tests
             Assert.Equal ((0f, 0f, 1f, -2f), NormalAndConstant (p));
             Assert.Equal (3f, p.Distance (P3 (4, 4, 5)));
             Assert.True (new Plane ().InitFromPoint (V3 (0, 0, 1), P3 (3, 3, 2)).Equal (p));
-            Assert.True (new Plane ().InitFromPoints (P3 (0, 0, 2), P3 (1, 0, 2), P3 (0, 1, 2)).Equal (p));
+            Assert.Equal (NormalAndConstant (p), NormalAndConstant (new Plane ().InitFromPoints (P3 (0, 0, 2), P3 (1, 0, 2), P3 (0, 1, 2))));
             Assert.True (new Plane ().InitFromVec4 (V4 (0, 0, 1, -2)).Equal (p));
             Assert.True (new Plane ().InitFromPlane (p).Equal (p));
             Assert.False (new Plane ().Init (V3 (0, 0, 1), 2).Equal (p));
