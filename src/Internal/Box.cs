@@ -222,6 +222,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<BoxData> (new BoxData (), ptr, false);
             return new BoxManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

@@ -193,6 +193,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<EulerData> (new EulerData (), ptr, false);
             return new EulerManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     // 16-byte aligned vectors pad the struct to libgraphene's size.

@@ -142,6 +142,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<FrustumData> (new FrustumData (), ptr, false);
             return new FrustumManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

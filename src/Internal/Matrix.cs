@@ -379,6 +379,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<MatrixData> (new MatrixData (), ptr, false);
             return new MatrixManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

@@ -159,6 +159,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<PlaneData> (new PlaneData (), ptr, false);
             return new PlaneManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     // 16-byte aligned vectors pad the struct to libgraphene's size.

@@ -186,6 +186,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<PointData> (new PointData (), ptr, false);
             return new PointManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

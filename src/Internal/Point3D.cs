@@ -226,6 +226,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<Point3DData> (new Point3DData (), ptr, false);
             return new Point3DManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     public abstract class Point3DArrayHandle : SafeHandle

@@ -131,6 +131,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<QuadData> (new QuadData (), ptr, false);
             return new QuadManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

@@ -99,6 +99,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<QuaternionData> (new QuaternionData (), ptr, false);
             return new QuaternionManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

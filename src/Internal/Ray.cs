@@ -76,6 +76,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<RayData> (new RayData (), ptr, false);
             return new RayManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

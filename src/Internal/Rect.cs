@@ -124,7 +124,7 @@ namespace Graphene.Internal
 
         protected override bool ReleaseHandle ()
         {
-            GObject.Internal.Functions.BoxedFree ((GObject.Type) Rect.GetGType (), handle);
+            GLib.Functions.Free (handle);
             return true;
         }
     }

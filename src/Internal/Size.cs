@@ -236,7 +236,7 @@ namespace Graphene.Internal
 
         protected override bool ReleaseHandle ()
         {
-            GObject.Internal.Functions.BoxedFree ((GObject.Type) Size.GetGType (), handle);
+            GLib.Functions.Free (handle);
             return true;
         }
     }

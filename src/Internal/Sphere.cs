@@ -226,7 +226,7 @@ namespace Graphene.Internal
 
         protected override bool ReleaseHandle ()
         {
-            GObject.Internal.Functions.BoxedFree ((GObject.Type) Sphere.GetGType (), handle);
+            GLib.Functions.Free (handle);
             return true;
         }
     }

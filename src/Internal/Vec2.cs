@@ -98,6 +98,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<Vec2Data> (new Vec2Data (), ptr, false);
             return new Vec2ManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]

@@ -104,6 +104,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<Vec3Data> (new Vec3Data (), ptr, false);
             return new Vec3ManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     public abstract class Vec3ArrayHandle : SafeHandle

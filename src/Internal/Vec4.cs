@@ -98,6 +98,12 @@ namespace Graphene.Internal
             Marshal.StructureToPtr<Vec4Data> (new Vec4Data (), ptr, false);
             return new Vec4ManagedHandle (ptr);
         }
+
+        protected override bool ReleaseHandle ()
+        {
+            GLib.Functions.Free (handle);
+            return true;
+        }
     }
 
     [StructLayout (LayoutKind.Sequential)]
