@@ -144,7 +144,7 @@ namespace Graphene
 
         public void Dispose()
         {
-            ((IDisposable) Handle).Dispose ();
+            Handle.Dispose ();
         }
 
 

@@ -149,7 +149,7 @@ namespace Graphene
 
         public void Dispose()
         {
-            ((IDisposable) Handle).Dispose ();
+            Handle.Dispose ();
         }
 
 

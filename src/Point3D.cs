@@ -197,7 +197,7 @@ namespace Graphene
 
         public void Dispose()
         {
-            ((IDisposable) Handle).Dispose ();
+            Handle.Dispose ();
         }
 
 

@@ -103,7 +103,7 @@ namespace Graphene
 
         public void Dispose()
         {
-            ((IDisposable) Handle).Dispose ();
+            Handle.Dispose ();
         }
 
 

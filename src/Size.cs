@@ -131,7 +131,7 @@ namespace Graphene
 
         public void Dispose()
         {
-            ((IDisposable) Handle).Dispose ();
+            Handle.Dispose ();
         }
     }
 }
