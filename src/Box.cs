@@ -196,7 +196,7 @@ namespace Graphene {
 			Internal.Box.GetCenter(Handle, center.Handle);
 		}
 
-		/// <summary>Retrieves the depth of the given b</summary>
+		/// <summary>Retrieves the depth of the given <c>GrapheneBox</c>.</summary>
 		/// <returns>the depth</returns>
 		[Version("1.2")]
 		public float GetDepth()
@@ -205,7 +205,7 @@ namespace Graphene {
 			return result;
 		}
 
-		/// <summary>Retrieves the height of the given b</summary>
+		/// <summary>Retrieves the height of the given <c>GrapheneBox</c>.</summary>
 		/// <returns>the height</returns>
 		[Version("1.2")]
 		public float GetHeight()
@@ -241,7 +241,7 @@ namespace Graphene {
 			Internal.Box.GetSize(Handle, size.Handle);
 		}
 
-		/// <summary>Retrieves the width of the given b</summary>
+		/// <summary>Retrieves the width of the given <c>GrapheneBox</c>.</summary>
 		/// <returns>the width</returns>
 		[Version("1.2")]
 		public float GetWidth()
@@ -322,7 +322,7 @@ namespace Graphene {
 		}
 
 		/// <summary>Unions the two given <c>GrapheneBox</c> and stores the result in <c>res</c>.</summary>
-		/// <param name="b">the shorter</param>
+		/// <param name="b">a <see cref="Graphene.Box"/></param>
 		/// <param name="res">return location for the union of the two boxes.</param>
 		[Version("1.2")]
 		public void Union(Graphene.Box b, out Graphene.Box res)
@@ -347,7 +347,7 @@ namespace Graphene {
 
 		/// <summary>Checks whether <c>obj</c> is equal to this instance.</summary>
 		/// <param name="obj">The other object</param>
-		/// <returns>true is <c>obj</c> is equal to this instance; false otherwise</returns>
+		/// <returns>true if <c>obj</c> is equal to this instance; false otherwise</returns>
 		public override bool Equals(object? obj) => ReferenceEquals (this, obj) || (obj is Box other && Equals (other));
 
 		/// <summary>Gets the hashcode for this instance.</summary>

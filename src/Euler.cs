@@ -91,7 +91,7 @@ namespace Graphene {
 			return result;
 		}
 
-		/// <summary>Retrieves the types of rotation around the X axis in degrees.</summary>
+		/// <summary>Retrieves the angle on the X axis of the given #graphene_euler_t in degrees.</summary>
 		/// <returns>the rotation angle, in degrees</returns>
 		[Version("1.2")]
 		public float GetX()
@@ -260,7 +260,7 @@ namespace Graphene {
 
 		/// <summary>Checks whether <c>obj</c> is equal to this instance.</summary>
 		/// <param name="obj">The other object</param>
-		/// <returns>true is <c>obj</c> is equal to this instance; false otherwise</returns>
+		/// <returns>true if <c>obj</c> is equal to this instance; false otherwise</returns>
 		public override bool Equals(object? obj) => ReferenceEquals (this, obj) || (obj is Euler other && Equals (other));
 
 		/// <summary>Gets the hashcode for this instance.</summary>

@@ -40,7 +40,7 @@ namespace Graphene {
 		public static GObject.Type GetGType()
 			=> (GObject.Type) Internal.Frustum.GetGType();
 
-		/// <summary>Checks whether a <c>GraphenePoint3D</c> is contained by a the <c>GrapheneFrustum</c>.</summary>
+		/// <summary>Checks whether a <c>GraphenePoint3D</c> is contained by the <c>GrapheneFrustum</c>.</summary>
 		/// <param name="point">a <see cref="Graphene.Point3D"/></param>
 		/// <returns>true if a point is contained, and false otherwise</returns>
 		[Version("1.2")]
@@ -142,7 +142,7 @@ namespace Graphene {
 
 		/// <summary>Checks whether <c>obj</c> is equal to this instance.</summary>
 		/// <param name="obj">The other object</param>
-		/// <returns>true is <c>obj</c> is equal to this instance; false otherwise</returns>
+		/// <returns>true if <c>obj</c> is equal to this instance; false otherwise</returns>
 		public override bool Equals(object? obj) => ReferenceEquals (this, obj) || (obj is Frustum other && Equals (other));
 
 		/// <summary>Gets the hashcode for this instance.</summary>

@@ -1,7 +1,7 @@
 namespace Graphene {
 	using System;
 
-	/// <summary>Utility class that bundles invocation of unmanaged cdecl funcitons that are not class methods.</summary>
+	/// <summary>Utility class that bundles invocation of unmanaged cdecl functions that are not class methods.</summary>
 	public static class Functions {
 
 		/// <summary>Returns an empty box, representing an empty space.</summary>
